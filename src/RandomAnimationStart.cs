@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class RandomAnimationStart : MonoBehaviour
+{
+	public tk2dSpriteAnimator myAnimator;
+	
+	void Awake()
+	{
+		// Overwrites any assigned animator with the one on this object.
+		myAnimator = gameObject.GetComponent<tk2dSpriteAnimator>();
+		float maximum = 20f;
+		// Start point between 0 and 20 so copies of the animation do not play in sync.
+		float randomStart = Random.Range(0f, maximum);
+		myAnimator.PlayFrom(randomStart);
+	}
+}

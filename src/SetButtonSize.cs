@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SetButtonSize : MonoBehaviour {
+
+	void Awake ()
+	{
+		gameObject.GetComponent<Animation>().PlayQueued("Button");
+	}
+}
