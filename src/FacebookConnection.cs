@@ -355,9 +355,8 @@ public class FacebookConnection : MonoBehaviour
 		connectionStatusLabel = GameObject.Find("FBstatusLabel");
 		
 		
-		// The label is looked up only when status is already set; if status is null in the
-		// Inspector, it stays null and every status update below is skipped.
-		if(status != null) {
+		// The status label is taken from the connection label when the scene has one.
+		if(connectionStatusLabel != null) {
 			status = connectionStatusLabel.GetComponent<UILabel>();
 		}
 		
@@ -897,10 +896,13 @@ public class FacebookConnection : MonoBehaviour
 		return html;
 	}
 
+	//Page fetched to check the Internet connection
+	public string connectionCheckURL = "http://google.com";
+
 	public bool CheckConnection(){
 		// The check runs synchronously, so the calling frame blocks until the request finishes or
 		// fails.
-		string result = GetHtmlFromUri("http://google.com");
+		string result = GetHtmlFromUri(connectionCheckURL);
 		
 		//If result is empty
 		if(result == string.Empty){

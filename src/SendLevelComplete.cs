@@ -36,17 +36,16 @@ public class SendLevelComplete : MonoBehaviour
 		}
 		
 
-		// The bands start above each threshold, so a score exactly at the one-star value keeps the
-		// parsed count; StarRating uses >= instead.
-		if(playerScore > gameManager.GetComponent<GameManager>().onestarAward && playerScore <= gameManager.GetComponent<GameManager>().twostarAward)
+		// The bands start at each threshold, as StarRating's do, so the stars recorded are the stars shown.
+		if(playerScore >= gameManager.GetComponent<GameManager>().onestarAward && playerScore < gameManager.GetComponent<GameManager>().twostarAward)
 		{
 			starsValue = 1;	
 		}
-		else if(playerScore > gameManager.GetComponent<GameManager>().twostarAward && playerScore <= gameManager.GetComponent<GameManager>().threestarAward)
+		else if(playerScore >= gameManager.GetComponent<GameManager>().twostarAward && playerScore < gameManager.GetComponent<GameManager>().threestarAward)
 		{
 			starsValue = 2;	
 		}	
-		else if(playerScore > gameManager.GetComponent<GameManager>().threestarAward)
+		else if(playerScore >= gameManager.GetComponent<GameManager>().threestarAward)
 		{
 			starsValue = 3;	
 		}

@@ -17,6 +17,11 @@ public class WinTarget : MonoBehaviour {
 	public UILabel curentLevelNumber;
 	private GameObject facebookGO;
 	
+	// The level's start shows its goals.
+	void Start () {
+		CheckWinTarget();
+	}
+	
 	/// <summary>
 	/// Builds the goal panel: level number, saved sound state, intro fade and goal text.
 	/// </summary>
@@ -65,7 +70,7 @@ public class WinTarget : MonoBehaviour {
 			else
 			{
 				myMaster.slaveClickLoad(soundButtonType.MUSIC_ON);
-				myAudioSource.GetComponent<AudioSource>().enabled = true;
+				myAudioSource.GetComponent<AudioSource>().enabled = false;
 			}
 		}
 		pauseMenuPanel.SetActive(false);

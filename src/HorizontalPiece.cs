@@ -1,0 +1,2 @@
+public class HorizontalPiece : Piece {
+}
