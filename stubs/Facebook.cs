@@ -130,8 +130,8 @@ namespace Facebook
 	public delegate void InitDelegate();
 	public delegate void HideUnityDelegate(bool isUnityShown);
 
-	public enum HttpMethod { GET, POST, DELETE }
-	public enum OGActionType { Send, AskFor, Turn }
+	public enum HttpMethod { GET }
+	public enum OGActionType { Send, AskFor }
 
 	namespace MiniJSON
 	{
