@@ -93,12 +93,14 @@ public static class FB
 		string args = parts.Length > 1 ? parts[1] : "";
 		object answer = null;
 		Account account;
-		if (user == null) { }
-		else if (args == "method=delete" && requests.RemoveAll(r => r.id == path) > 0) answer = true;
-		else if (path == "me/apprequests")
-			answer = new { data = requests.Where(r => r.to == user.id).Select(r => new { id = r.id, message = r.message, from = new { name = accounts[r.from].firstName, id = r.from } }) };
-		else if (args == "fields=first_name" && accounts.TryGetValue(path, out account))
-			answer = new { first_name = account.firstName, id = account.id };
+		if (user != null)
+		{
+			if (args == "method=delete" && requests.RemoveAll(r => r.id == path) > 0) answer = true;
+			else if (path == "me/apprequests")
+				answer = new { data = requests.Where(r => r.to == user.id).Select(r => new { id = r.id, message = r.message, from = new { name = accounts[r.from].firstName, id = r.from } }) };
+			else if (args == "fields=first_name" && accounts.TryGetValue(path, out account))
+				answer = new { first_name = account.firstName, id = account.id };
+		}
 		if (callback == null) return;
 		callback(answer == null
 			? new FBResult("{\"error\":{\"message\":\"Unsupported request\"}}", user == null ? "Not logged in" : "Unsupported request: " + query)

@@ -156,6 +156,8 @@ public class LevelTests : SceneTest
 		Host.Step();
 		N("FinishButton").SendMessage("OnClick");
 		Host.Step();
+		Assert.All(new[] { typeof(NormalPiece), typeof(HorizontalPiece), typeof(VerticalPiece), typeof(BombPiece), typeof(SpecialFive), typeof(SpecialSix) },
+			type => Assert.True(((Piece)gm.pieceManager.GetComponent(type)).createdByMatch));
 		Assert.Equal("...222......56..", Board(gm));
 		Assert.Equal(110f, gm.score);
 		Assert.Equal(1.1f, Get<UISlider>("ScoreBar").value, 3);
@@ -175,5 +177,25 @@ public class LevelTests : SceneTest
 		gm.CheckTheWholeBboard();
 		Assert.Equal("111...", Board(gm));
 		Assert.Equal(30f, gm.score);
+	}
+
+	[Fact]
+	public void LivesStartAtFiveAndRefillOneAtATimeUpToFive()
+	{
+		Scenes.MainMenu();
+		Host.Step();
+		Assert.Equal("5", Get<UILabel>("Lives").text);
+		PlayerPrefs.SetInt("playerLives", 3);
+		System.DateTime due = System.DateTime.Now.AddMinutes(-1);
+		PlayerPrefs.SetString("nextLifeAt", due.ToString());
+		Get<LifeCalculator>("PlayerInfoPanel").StartCoroutine("SetLivesTimer");
+		Assert.Equal("4", Get<UILabel>("Lives").text);
+		Assert.Equal(due.AddSeconds(1800).ToString(), PlayerPrefs.GetString("nextLifeAt"));
+		for (int i = 0; i < 2; i++)
+		{
+			PlayerPrefs.SetString("nextLifeAt", due.ToString());
+			Host.Step();
+		}
+		Assert.Equal(5, PlayerPrefs.GetInt("playerLives"));
 	}
 }
