@@ -33,10 +33,13 @@ namespace MadLevelManager
 			}
 		}
 
+		/// <summary>Reading leaves the profile as it is: a level gets a line only once something is set on it.</summary>
 		public static bool GetLevelBoolean(string levelName, string property, bool def)
 		{
+			if (levels == null) Reload();
+			Dictionary<string, bool> level;
 			bool value;
-			return Level(levelName).TryGetValue(property, out value) ? value : def;
+			return levels.TryGetValue(levelName, out level) && level.TryGetValue(property, out value) ? value : def;
 		}
 
 		public static void SetLevelBoolean(string levelName, string property, bool value) { Set(levelName, property, value); }
