@@ -330,10 +330,12 @@ public class FacebookConnection : MonoBehaviour
 		DontDestroyOnLoad(transform.gameObject);
 		
 		// This object survives scene loads, so returning to a scene that contains another copy
-		// would make two; any copy beyond the first destroys itself to keep one connection.
+		// would make two; any copy beyond the first destroys itself to keep one connection, and does
+		// nothing more.
 		if (FindObjectsOfType(GetType()).Length > 1)
 		{
 			Destroy(gameObject);
+			return;
 		}
 		
 		//initalize write powers

@@ -20,8 +20,8 @@ public class RestartCurentLevel : MonoBehaviour {
 			admob = (AdmobVNTIS)GameObject.Find("AdmobVNTISObject").GetComponent("AdmobVNTIS");              
         	if (admob != null) admob.hideBanner();
 			Application.LoadLevel(Application.loadedLevelName);
-			yield return new WaitForSeconds(0.3f);	
-			gameObject.GetComponent<Collider>().enabled = true;
 		}
+		yield return new WaitForSeconds(0.3f);	
+		gameObject.GetComponent<Collider>().enabled = true;
 	}
 }

@@ -26,11 +26,10 @@ public class StartNextLevel : MonoBehaviour
 	{
 		Time.timeScale = 1f;
 
-		// Takes the first digits in the level name and stores the next number; a name with no
-		// digits makes int.Parse throw.
+		// Takes the first digits in the level name, whose next number is stored when the level loads; a
+		// name with no digits makes int.Parse throw.
 		string resultString = Regex.Match(facebookGO.GetComponent<FacebookConnection>().levelName, @"\d+").Value;
 		int resultInt = int.Parse(resultString);
-		facebookGO.GetComponent<FacebookConnection>().levelName = "level" + (resultInt + 1);
 		
 		// Turns off the collider during the wait to stop repeated clicks.
 		gameObject.GetComponent<Collider>().enabled = false;
@@ -46,6 +45,7 @@ public class StartNextLevel : MonoBehaviour
 			{ 
 				x.hideBanner();
 			}	
+			facebookGO.GetComponent<FacebookConnection>().levelName = "level" + (resultInt + 1);
 			// Goes through the "loader" scene, not straight to the level.
 			Application.LoadLevel("loader");
 		}

@@ -137,7 +137,7 @@ public class CompletionTests : SceneTest
 	public void NextLevelLoadsTheFollowingLevelOnlyWithLivesLeft(int lives)
 	{
 		TapEndButton("level3", lives, "NextButton");
-		Assert.Equal("level4", Get<FacebookConnection>("-FacebookGO").levelName);
+		Assert.Equal(lives > 0 ? "level4" : "level3", Get<FacebookConnection>("-FacebookGO").levelName);
 		Assert.Equal(lives > 0 ? "loader" : "level3", Application.loadedLevelName);
 		if (lives == 0)
 		{

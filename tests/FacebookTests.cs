@@ -34,11 +34,16 @@ public class FacebookTests : SceneTest
 		}
 		Assert.Equal(1, PlayerPrefs.GetInt("level1"));
 		Assert.Equal(0, PlayerPrefs.GetInt("level2"));
+		FB.Register("1001", "Ann", "");
+		FB.loginChoice = "1001";
+		fb.CallFBLogin();
 		GameObject copy = Host.Make("-FacebookGO");
 		copy.AddComponent<FacebookConnection>();
+		copy.AddComponent<sendData>();
 		Host.Load(copy);
 		Host.Step();
 		Assert.False(copy);
+		Assert.Equal("", copy.GetComponent<FacebookConnection>().playerName);
 		Assert.True(fb);
 	}
 
