@@ -541,8 +541,8 @@ public class FacebookConnection : MonoBehaviour
 		// Local progress is estimated by counting "completed" and "True" substrings in the
 		// serialized profile; the online count passed in must be measured the same way for the
 		// comparison to hold.
-		int teacher = Regex.Matches(count, "True").Count;					//count complete number of "teacher" levels
-		localCompleted = completed + teacher;								//calculate local completed
+		int trueFlags = Regex.Matches(count, "True").Count;					//count the properties set to "True"
+		localCompleted = completed + trueFlags;								//calculate local completed
 
 		//If online count is higher then local count
 		if(onlineCompleted > localCompleted){
@@ -774,8 +774,8 @@ public class FacebookConnection : MonoBehaviour
 
 	//Get global friends scores and attach to the top score panel
 	public void GetGlobalScore() {
-		ScoreBoardService scoreBoardService1 = new ScoreBoardService(App42APIKey, App42SecretKey);
-		scoreBoardService1.GetTopNRankers(levelName, max, new UnityCallBackGlobalScore());
+		ScoreBoardService scoreBoardService = new ScoreBoardService(App42APIKey, App42SecretKey);
+		scoreBoardService.GetTopNRankers(levelName, max, new UnityCallBackGlobalScore());
 	}
 	
 	//Load the player1 avatar.

@@ -24,12 +24,12 @@ public class ScoreProgressBar : MonoBehaviour
 		
 		// Star marks sit at their threshold's share of the bar, e.g. 1000/4000 with maxPosition
 		// 400 gives x = 100.
-		float OSscore = (float)onestarscore/(float)threestarscore;
-		float TSscore = (float)twostarscore/(float)threestarscore;
+		float oneStarShare = (float)onestarscore/(float)threestarscore;
+		float twoStarShare = (float)twostarscore/(float)threestarscore;
 		
 		
-		oneStar.transform.localPosition = new Vector3(maxPosition * OSscore, -.3f, 0f);
-		twoStar.transform.localPosition = new Vector3(maxPosition * TSscore, -.3f, 0f);
+		oneStar.transform.localPosition = new Vector3(maxPosition * oneStarShare, -.3f, 0f);
+		twoStar.transform.localPosition = new Vector3(maxPosition * twoStarShare, -.3f, 0f);
 		threeStar.transform.localPosition = new Vector3(maxPosition, -.3f, 0f);
 		
 	}

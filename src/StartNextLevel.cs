@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 public class StartNextLevel : MonoBehaviour
 {
 	public Animation pressAnimation; 
-	private AdmobVNTIS x;
+	private AdmobVNTIS admob;
 	public GameObject facebookGO;
 	string mylevel;
 	string nextLevel;
@@ -40,10 +40,10 @@ public class StartNextLevel : MonoBehaviour
 		// Loads the next level only when lives are left; otherwise the button just re-enables.
 		if(PlayerPrefs.GetInt("playerLives") > 0)
 		{
-			x = (AdmobVNTIS)GameObject.Find("AdmobVNTISObject").GetComponent("AdmobVNTIS");
-			if(x != null) 
+			admob = (AdmobVNTIS)GameObject.Find("AdmobVNTISObject").GetComponent("AdmobVNTIS");
+			if(admob != null) 
 			{ 
-				x.hideBanner();
+				admob.hideBanner();
 			}	
 			facebookGO.GetComponent<FacebookConnection>().levelName = "level" + (resultInt + 1);
 			// Goes through the "loader" scene, not straight to the level.
