@@ -8,9 +8,8 @@ public class RandomAnimationStart : MonoBehaviour
 	{
 		// Overwrites any assigned animator with the one on this object.
 		myAnimator = gameObject.GetComponent<tk2dSpriteAnimator>();
-		float maximum = 20f;
 		// Start point between 0 and 20 so copies of the animation do not play in sync.
-		float randomStart = Random.Range(0f, maximum);
+		float randomStart = Random.Range(0f, 20f);
 		myAnimator.PlayFrom(randomStart);
 	}
 }

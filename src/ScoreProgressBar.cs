@@ -24,8 +24,8 @@ public class ScoreProgressBar : MonoBehaviour
 		
 		// Star marks sit at their threshold's share of the bar, e.g. 1000/4000 with maxPosition
 		// 400 gives x = 100.
-		float oneStarShare = (float)onestarscore/(float)threestarscore;
-		float twoStarShare = (float)twostarscore/(float)threestarscore;
+		float oneStarShare = (float)onestarscore/threestarscore;
+		float twoStarShare = (float)twostarscore/threestarscore;
 		
 		
 		oneStar.transform.localPosition = new Vector3(maxPosition * oneStarShare, -.3f, 0f);
@@ -40,7 +40,7 @@ public class ScoreProgressBar : MonoBehaviour
 		if(gm.score > 0)
 		{
 			// The value passes 1 once the score is above the three-star threshold.
-			scoreProgBar.value = (float)gm.score/(float)threestarscore;
+			scoreProgBar.value = gm.score/threestarscore;
 			
 		}
 	}
