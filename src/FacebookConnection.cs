@@ -8,7 +8,6 @@ using System.Text;
 using System.Security.Cryptography;
 using System.Text.RegularExpressions;
 using Facebook;
-using APP42Log = com.shephertz.app42.paas.sdk.csharp.App42Log;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.game;
 
@@ -929,22 +928,22 @@ public class FacebookConnection : MonoBehaviour
         //Get the game object variables
 			Game game = (Game)response;
 			Debug.Log("gameName is " + game.GetName());
-			APP42Log.Console("gameName is " + game.GetName());
+			App42Log.Console("gameName is " + game.GetName());
 			for (int i = 0; i < game.GetScoreList().Count; i++) {
 				
 				Debug.Log("userName is : " + game.GetScoreList()[i].GetUserName());
 				Debug.Log("score is : " + game.GetScoreList()[i].GetValue());
 				Debug.Log("scoreId is : " + game.GetScoreList()[i].GetScoreId());
 				
-				APP42Log.Console("userName is : " + game.GetScoreList()[i].GetUserName());
-				APP42Log.Console("score is : " + game.GetScoreList()[i].GetValue());
-				APP42Log.Console("scoreId is : " + game.GetScoreList()[i].GetScoreId());
+				App42Log.Console("userName is : " + game.GetScoreList()[i].GetUserName());
+				App42Log.Console("score is : " + game.GetScoreList()[i].GetValue());
+				App42Log.Console("scoreId is : " + game.GetScoreList()[i].GetScoreId());
 			}
 		}
 		
 		public void OnException (Exception e) {
 			Debug.Log("Exception : "+e);
-			APP42Log.Console("Exception : "+e);
+			App42Log.Console("Exception : "+e);
 		}
 	}
 	
